@@ -15,6 +15,7 @@ public class PlayGamesScript : MonoBehaviour {
         PlayGamesPlatform.InitializeInstance(config);
         // Activate the Google Play Games platform
         PlayGamesPlatform.Activate();
+        SignIn();
     }
 
     void SignIn() {
