@@ -55,6 +55,10 @@ public class JobTests {
         Until(() => lvl.nextlvl >= 2);
         Assert.Equal(new[] { "bg1", "bg2" }, new[] { fade.firstBG.sprite.name, fade.spriteRender.sprite.name });
         Assert.True(fade.spriteRender.color.a < 0.001f);
+
+        Until(() => lvl.nextlvl >= 3);
+        Run(1);
+        Assert.Equal("bg0", fade.firstBG.sprite.name);
     }
 
     [Fact]
