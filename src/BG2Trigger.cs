@@ -18,7 +18,7 @@ public class BG2Trigger : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        GameObject levelController = GameObject.Find("BackgroundSpawnPoint") as GameObject;
+        GameObject levelController = GameObject.Find("BackgroundSpawnPoint");
          if(levelController != null)
         {
          obs = levelController.GetComponent<PrefabsSpawner>();

@@ -8,7 +8,7 @@ public class DestroyOther : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        GameObject playerController = GameObject.Find("Player") as GameObject;
+        GameObject playerController = GameObject.Find("Player");
         if(playerController != null)
         {
             playerScript = playerController.GetComponent<PlayerController>();

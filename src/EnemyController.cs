@@ -42,8 +42,8 @@ public class EnemyController : MonoBehaviour {
         contactFiler.useLayerMask = true;
 
         myAnimator = GetComponent<Animator>();
-        GameObject playerController = GameObject.Find("Player") as GameObject;
-        GameObject levelController = GameObject.Find("ObstacleSpawnPoint") as GameObject;
+        GameObject playerController = GameObject.Find("Player");
+        GameObject levelController = GameObject.Find("ObstacleSpawnPoint");
         if (playerController != null)
         {
             playerScript = playerController.GetComponent<PlayerController>();

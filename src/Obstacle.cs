@@ -10,8 +10,8 @@ public class Obstacle : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        GameObject playerController = GameObject.Find("Player") as GameObject;
-        GameObject levelController = GameObject.Find("ObstacleSpawnPoint") as GameObject;
+        GameObject playerController = GameObject.Find("Player");
+        GameObject levelController = GameObject.Find("ObstacleSpawnPoint");
         if (playerController != null)
         {
             playerScript = playerController.GetComponent<PlayerController>();

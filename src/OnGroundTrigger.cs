@@ -5,7 +5,7 @@ public class OnGroundTrigger : MonoBehaviour {
     private PrefabsSpawner obs;
     // Use this for initialization
     void Start () {
-        GameObject levelController = GameObject.Find("ObstacleSpawnPoint") as GameObject;
+        GameObject levelController = GameObject.Find("ObstacleSpawnPoint");
         
         if (levelController != null)
         {
