@@ -20,7 +20,7 @@ public class EnemyController : MonoBehaviour {
     protected const float shellRadius = 0.01f;
 
     protected Rigidbody2D rb2d;
-    protected ContactFilter2D contactFiler;
+    protected ContactFilter2D contactFilter;
 
     protected RaycastHit2D[] hitBuffer = new RaycastHit2D[16];
     protected List<RaycastHit2D> hitBufferList = new List<RaycastHit2D>(16);
@@ -37,9 +37,9 @@ public class EnemyController : MonoBehaviour {
 
         myRigidbody = GetComponent<Rigidbody2D>();
 
-        contactFiler.useTriggers = false;
-        contactFiler.SetLayerMask(Physics2D.GetLayerCollisionMask(gameObject.layer));
-        contactFiler.useLayerMask = true;
+        contactFilter.useTriggers = false;
+        contactFilter.SetLayerMask(Physics2D.GetLayerCollisionMask(gameObject.layer));
+        contactFilter.useLayerMask = true;
 
         myAnimator = GetComponent<Animator>();
         GameObject playerController = GameObject.Find("Player");
@@ -93,7 +93,7 @@ public class EnemyController : MonoBehaviour {
 
             // The cast reaches shellRadius past the move, so surfaces just touching are still
             // reported; results cap at 16.
-            int count = rb2d.Cast(move, contactFiler, hitBuffer, distance + shellRadius);
+            int count = rb2d.Cast(move, contactFilter, hitBuffer, distance + shellRadius);
             hitBufferList.Clear();
             for (int i = 0; i < count; i++)
             {
