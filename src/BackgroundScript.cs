@@ -46,7 +46,6 @@ public class BackgroundScript : MonoBehaviour {
 				firstBG.sprite = img[lvl.bgCount];
 				spriteRender.sprite = img[lvl.bgCount + 1];
 
-				itemOne = img[lvl.bgCount + 1];
 				img[lvl.bgCount] = itemOne;
 				img[lvl.bgCount + 1] = itemTwo;
 				
