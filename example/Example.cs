@@ -1,4 +1,4 @@
-// The start: builds the game's scene as Unity would load it and plays a short run through the Unity
+// Builds the game's scene as Unity would load it and plays a short run through the Unity
 // stand-in's frame loop, doing the engine's part (contacts) and the player's input.
 using System;
 using System.Reflection;

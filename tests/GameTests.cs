@@ -4,7 +4,7 @@ using Xunit;
 using static Example;
 
 // One class, so the tests run one at a time over the stand-in's single scene.
-public class JobTests {
+public class GameTests {
 
     static GameObject Find(string name) => GameObject.Find(name);
 
